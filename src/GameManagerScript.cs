@@ -2,10 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using SW;
-using StgLib;
-using UnityStandardAssets.Vehicles.Car;
 using Cinemachine;
 
 
