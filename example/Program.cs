@@ -49,7 +49,7 @@ public static class Program
         gm.Vehicle.GetComponent<Rigidbody>().velocity = Vector3.zero;
         Scenes.Contact("OnTriggerEnter", gm.Vehicle, car.target);
         Scenes.Hold(gm.Vehicle, car.target, 4.1f);
-        Console.WriteLine("Parked; now on " + gm.Vehicle.name + ", bike camera " + gm.bikecamera.gameObject.activeSelf + ", bike controls " + gm.BikeControls.activeSelf);
+        Console.WriteLine("Parked; now on " + gm.Vehicle.name + ", bike camera " + gm.bikecamera.gameObject.activeSelf + ", bike controls " + gm.BikeControls.activeSelf + ", arrow on " + car.arrow.target[car.arrow.i].name);
         Engine.Run(0.1f);
 
         Scenes.Contact("OnTriggerEnter", gm.Vehicle, car.target2);

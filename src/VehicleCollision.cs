@@ -280,7 +280,7 @@ public class VehicleCollision : MonoBehaviour
 														
 
 						}
-						FindObjectOfType<LookAt>().target[0] = target2;
+						FindObjectOfType<LookAt>().target[arrow.i] = target2;
 						this.parkingSplash.fillAmount = 0;
 						// Turning this script off stops further parking or damage handling on the
 						// vehicle that was left behind.
