@@ -37,8 +37,6 @@ namespace UnityEngine
             Vector3 toTarget = target - current;
             return toTarget.magnitude <= maxDistanceDelta ? target : current + toTarget.normalized * maxDistanceDelta;
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion

@@ -9,8 +9,9 @@ namespace UnityEngine
     public enum RigidbodyConstraints
     {
         None = 0,
-        FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64
+        FreezePositionY = 4,
+        FreezeRotationX = 16,
+        FreezeRotationZ = 64
     }
 
     public class Rigidbody : Component

@@ -38,6 +38,7 @@ public class PropsTests
         Assert.True(plane.explosionParticle.activeSelf);
         Assert.Null(plane.MCamera.GetComponent<UnityStandardAssets.Cameras.AutoCam>().m_Target);
         Assert.Same(plane.explosionSound, plane.GetComponent<AudioSource>().clip);
+        Assert.True(plane.GetComponent<AudioSource>().isPlaying);
         Engine.Run(2.1f);
         Assert.True(UI.LevelFailedP.activeSelf);
     }
