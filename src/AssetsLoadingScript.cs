@@ -106,6 +106,14 @@ public class AssetsLoadingScript : MonoBehaviour
             }
             yield return null;
         }
+        // A download that ends with an error has no bundle, so it is tried again like an
+        // offline start.
+        if (data.assetBundle == null)
+        {
+            ShowText.text = APPCONSTANTS.NO_INTERNET_CONNECTION_MSG;
+            Invoke("DisableInternetPanel", 2);
+            yield break;
+        }
 
         AssetBundleManifest mainAsbMnfst = data.assetBundle.LoadAsset(APPCONSTANTS.AS_BUNDLE_MANIFEST_STRING) as AssetBundleManifest;
         Hash128 abHash128 = mainAsbMnfst.GetAssetBundleHash(APPCONSTANTS.AS_BUNDLE_NAME);
@@ -126,8 +134,6 @@ public class AssetsLoadingScript : MonoBehaviour
         }
 
         WWW asbB = WWW.LoadFromCacheOrDownload(APPCONSTANTS.SERVER_URL + APPCONSTANTS.AS_BUNDLE_NAME, abHash128);
-        // Stored so a later offline start asks the cache for this same hash.
-        PlayerPrefs.SetString(APPCONSTANTS.AS_BUNDLE_HASH, abHash128.ToString());
         while (!asbB.isDone)
         {
             // Download progress runs from 0 to 1, which matches the slider range that barset also
@@ -142,7 +148,14 @@ public class AssetsLoadingScript : MonoBehaviour
             }
             yield return null;
         }
-
+        if (asbB.assetBundle == null)
+        {
+            ShowText.text = APPCONSTANTS.NO_INTERNET_CONNECTION_MSG;
+            Invoke("DisableInternetPanel", 2);
+            yield break;
+        }
+        // Stored once the bundle is had, so a later offline start asks the cache for this same hash.
+        PlayerPrefs.SetString(APPCONSTANTS.AS_BUNDLE_HASH, abHash128.ToString());
 
         assetBundle = asbB.assetBundle;
         sceneNames.AddRange(assetBundle.GetAllScenePaths());

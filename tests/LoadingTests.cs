@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -40,6 +42,23 @@ public class LoadingTests
         Engine.Run(2.02f);
         Assert.Equal(APPCONSTANTS.NO_INTERNET_CONNECTION_MSG, Loader.ShowText.text);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Engine.Run(3.2f);
+        Assert.Equal("NewMainMenu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void FailedDownloadsShowNoConnectionAndRetryEveryTwoSeconds()
+    {
+        Game.Reset();
+        string server = Directory.CreateTempSubdirectory().FullName;
+        APPCONSTANTS.SERVER_URL = new Uri(server + "/").AbsoluteUri;
+        Scenes.Load("Loading");
+        Loader.LoadDLCButton();
+        Assert.Equal(APPCONSTANTS.NO_INTERNET_CONNECTION_MSG, Loader.ShowText.text);
+        File.Copy(new Uri(Scenes.LocalServer() + "AssetBundles").LocalPath, Path.Combine(server, "AssetBundles"));
+        Engine.Run(2.1f);
+        Assert.Equal(APPCONSTANTS.NO_INTERNET_CONNECTION_MSG, Loader.ShowText.text);
+        APPCONSTANTS.SERVER_URL = Scenes.LocalServer();
         Engine.Run(3.2f);
         Assert.Equal("NewMainMenu", SceneManager.GetActiveScene().name);
     }
