@@ -20,6 +20,8 @@ public static class Program
         Engine.Run(0.04f);
 
         BackGroundChange background = UnityEngine.Object.FindObjectOfType<BackGroundChange>();
+        if (background == null)
+            return; // no bundle yet: the loading screen keeps retrying, as shown above
         Console.WriteLine("== Menu; background " + background.bG1.sprite.name);
         Engine.Run(5.1f);
         Console.WriteLine("Background changed to " + background.bG1.sprite.name + ", next " + background.bG2.sprite.name);
