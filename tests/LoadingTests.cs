@@ -61,6 +61,7 @@ public class LoadingTests
         APPCONSTANTS.SERVER_URL = Scenes.LocalServer();
         Engine.Run(3.2f);
         Assert.Equal("NewMainMenu", SceneManager.GetActiveScene().name);
+        Directory.Delete(server, true);
     }
 
     [Fact]
