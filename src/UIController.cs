@@ -268,7 +268,7 @@ public class UIController : MonoBehaviour
             TimerTick.GetComponent<AudioSource>().volume = 0;
         }
         StartCoroutine(PauseAd());
-        Analytics.CustomEvent("Level" + SceneManager.GetActiveScene().buildIndex + ": PauseClicked", (IDictionary<string, object>)null);
+        Analytics.CustomEvent("Level" + SceneManager.GetActiveScene().buildIndex + ": PauseClicked", null);
     }
     public IEnumerator PauseAd()
     {

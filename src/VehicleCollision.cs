@@ -22,7 +22,7 @@ public class VehicleCollision : MonoBehaviour
     }
 
     [SerializeField]
-    public VehicleCollision.tg OnTrg;
+    public tg OnTrg;
     public LookAt arrow;
 
     public Image parkingSplash;
